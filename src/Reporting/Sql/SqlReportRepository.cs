@@ -338,6 +338,14 @@ namespace FendaVia.Em2s.Reporting.Sql
                         {
                             DefaultRecurringPeriod = RecurringPeriodSerializer.Serialize(report.PublicationProvider.DefaultRecurringPeriod),
                         };
+                        itemInDatabase.MailReportPublicationProvider.Users.AddRange(
+                            report.PublicationProvider.Users.Select(u => new MailReportPublicationProviderUserDatabase
+                            {
+                                Email = u.Email,
+                                Name = u.Name,
+                                RecurringPeriod = RecurringPeriodSerializer.Serialize(u.RecurringPeriod),
+                            })
+                        );
                     }
 
                     if (report.Generator.SpreadsheetTemplate != null)
