@@ -35,6 +35,23 @@ namespace ReportRepositoryExample
             return builder.Services.BuildServiceProvider().GetRequiredService<IReportRepository>();
         }
 
+        /// <summary>
+        /// Gives the criteria of the reports of the provided <paramref name="ids"/> (all when none) and <paramref name="parent"/>.
+        /// </summary>
+        /// <param name="parent"> The optional parent criteria. </param>
+        /// <param name="ids"> The report ids. </param>
+        /// <returns> The criteria. </returns>
+        public static RepositoryReportCriteria Criteria(ParentReportCriteria parent, params Guid[] ids)
+        {
+            var criteria = new RepositoryReportCriteria { ParentReportCriteria = parent };
+            foreach (var id in ids)
+            {
+                criteria.Ids.Add(id);
+            }
+
+            return criteria;
+        }
+
         /// <inheritdoc />
         public void RegisterService(Type serviceType, Type implementationType) => Services.AddSingleton(serviceType, implementationType);
 

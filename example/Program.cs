@@ -38,8 +38,8 @@ namespace ReportRepositoryExample
             var childId = await repository.SaveAsync(report with { Name = "Plant weekly, pressures", ParentId = id, PublicationProvider = null }, none);
             Console.WriteLine($"Saved report {id} and its child {childId}.");
 
-            Print("Found by id", await repository.FindAsync(Criteria(null, id), none));
-            Print("Found by parent", await repository.FindAsync(Criteria(new ParentReportCriteria(id)), none));
+            Print("Found by id", await repository.FindAsync(ReportingConfigurationBuilder.Criteria(null, id), none));
+            Print("Found by parent", await repository.FindAsync(ReportingConfigurationBuilder.Criteria(new ParentReportCriteria(id)), none));
 
             var changed = report with
             {
@@ -49,11 +49,11 @@ namespace ReportRepositoryExample
                 PublicationProvider = new Provider(new HourRecurringPeriod(HourRecurringPeriodValue.TwelveHours, TimeSpan.Zero), Users(("night@example.org", "Night shift"))),
             };
             await repository.SaveAsync(changed, none);
-            Print("Found after the update", await repository.FindAsync(Criteria(null, id), none));
+            Print("Found after the update", await repository.FindAsync(ReportingConfigurationBuilder.Criteria(null, id), none));
 
             await repository.DeleteAsync(childId, none);
             await repository.DeleteAsync(id, none);
-            Console.WriteLine($"Deleted both; found by their ids: {(await repository.FindAsync(Criteria(null, id, childId), none)).Count} report(s).");
+            Console.WriteLine($"Deleted both; found by their ids: {(await repository.FindAsync(ReportingConfigurationBuilder.Criteria(null, id, childId), none)).Count} report(s).");
 
             try
             {
@@ -73,17 +73,6 @@ namespace ReportRepositoryExample
         private static Collection<IMailReportPublicationProviderUserPersistence> Users(params (string Email, string Name)[] users)
         {
             return new Collection<IMailReportPublicationProviderUserPersistence>(users.Select(u => (IMailReportPublicationProviderUserPersistence)new User(u.Email, u.Name, new DailyRecurringPeriod(TimeSpan.FromHours(8)))).ToList());
-        }
-
-        private static RepositoryReportCriteria Criteria(ParentReportCriteria parent, params Guid[] ids)
-        {
-            var criteria = new RepositoryReportCriteria { ParentReportCriteria = parent };
-            foreach (var id in ids)
-            {
-                criteria.Ids.Add(id);
-            }
-
-            return criteria;
         }
 
         private static void Print(string title, IReadOnlyCollection<IReportPersistence> reports)

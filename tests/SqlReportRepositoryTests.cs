@@ -97,16 +97,7 @@ namespace SqlReportRepositoryTests
 
         private Task<System.Collections.Generic.IReadOnlyCollection<IReportPersistence>> Find(params Guid[] ids) => Find(null, ids);
 
-        private Task<System.Collections.Generic.IReadOnlyCollection<IReportPersistence>> Find(ParentReportCriteria parent, params Guid[] ids)
-        {
-            var criteria = new RepositoryReportCriteria { ParentReportCriteria = parent };
-            foreach (var id in ids)
-            {
-                criteria.Ids.Add(id);
-            }
-
-            return repository.FindAsync(criteria, CancellationToken.None);
-        }
+        private Task<System.Collections.Generic.IReadOnlyCollection<IReportPersistence>> Find(ParentReportCriteria parent, params Guid[] ids) => repository.FindAsync(ReportingConfigurationBuilder.Criteria(parent, ids), CancellationToken.None);
 
         /// <summary>
         /// A new report: its time series in two groups (the first one alone), a mail provider with two users unique to it.
