@@ -168,12 +168,12 @@ namespace FendaVia.Em2s.Reporting.Sql
                             }
                         }
 
-                        var _period = report.RecurringPeriod == null
+                        var period = report.RecurringPeriod == null
                             ? (RecurringPeriod)null
                             : RecurringPeriodSerializer.Deserialize(report.RecurringPeriod);
 
                         var click2 = new ReportPersistence(
-                            description: report.Description, generator: generator, id: report.Id, name: report.Name, parentId: report.ParentId, period: _period, publicationProvider: publicationProvider
+                            description: report.Description, generator: generator, id: report.Id, name: report.Name, parentId: report.ParentId, period: period, publicationProvider: publicationProvider
                         );
 
                         reports.Add(click2);
@@ -272,7 +272,7 @@ namespace FendaVia.Em2s.Reporting.Sql
                         var timeSeriesIndex = 0;
                         foreach (var timeSeries in group.TimeSeries)
                         {
-                            var _timeSeriesInDatabase = new ReportTimeSeriesDatabase
+                            var timeSeriesInDatabase = new ReportTimeSeriesDatabase
                             {
                                 GroupId = groupIndex,
                                 TimeSeriesId = timeSeries.Id,
@@ -280,7 +280,7 @@ namespace FendaVia.Em2s.Reporting.Sql
                                 Order = timeSeriesIndex++,
                                 DisplayUnitId = timeSeries.DisplayUnitId
                             };
-                            itemInDatabase.TimeSeriesReportGenerator.TimeSeries.Add(_timeSeriesInDatabase);
+                            itemInDatabase.TimeSeriesReportGenerator.TimeSeries.Add(timeSeriesInDatabase);
                         }
 
                         groupIndex++;
@@ -309,7 +309,7 @@ namespace FendaVia.Em2s.Reporting.Sql
                         var timeSeriesIndex = 0;
                         foreach (var timeSeries in group.TimeSeries)
                         {
-                            var _timeSeriesInDatabase = new ReportTimeSeriesDatabase
+                            var timeSeriesInDatabase = new ReportTimeSeriesDatabase
                             {
                                 GroupId = groupIndex,
                                 TimeSeriesId = timeSeries.Id,
@@ -317,7 +317,7 @@ namespace FendaVia.Em2s.Reporting.Sql
                                 Order = timeSeriesIndex++,
                                 DisplayUnitId = timeSeries.DisplayUnitId
                             };
-                            itemInDatabase.TimeSeriesReportGenerator.TimeSeries.Add(_timeSeriesInDatabase);
+                            itemInDatabase.TimeSeriesReportGenerator.TimeSeries.Add(timeSeriesInDatabase);
                         }
 
                         groupIndex++;
