@@ -125,20 +125,16 @@ namespace FendaVia.Em2s.Reporting.Sql
                             var list = new List<IReportTimeSeriesPersistence>();
                             foreach (var timeSeries in group.OrderBy(o => o.Order))
                             {
-                                var click = new ReportTimeSeriesPersistence(timeSeries, Deserialize<ReportTimeSeriesDisplayMode>(timeSeries.DisplayMode));
-
-                                list.Add(click);
+                                list.Add(new ReportTimeSeriesPersistence(timeSeries, Deserialize<ReportTimeSeriesDisplayMode>(timeSeries.DisplayMode)));
                             }
 
-                            var _group = new ReportTimeSeriesGroupPersistence(list);
-
-                            groups.Add(_group);
+                            groups.Add(new ReportTimeSeriesGroupPersistence(list));
                         }
 
                         var generator = new TimeSeriesReportGeneratorPersistence(
                             (SpreadsheetTimeSeriesReportFormat)generatorDb.SpreadsheetDefaultOutputFormat,
                             generatorDb.SpreadsheetTemplate,
-                            groups.ToList()
+                            groups
                         )
                         {
                             DataBufferAfter = new TimeSeriesReportDataBuffer(TimeSpan.FromSeconds(generatorDb.DataBufferAfter)),
@@ -169,14 +165,12 @@ namespace FendaVia.Em2s.Reporting.Sql
                         }
 
                         var period = report.RecurringPeriod == null
-                            ? (RecurringPeriod)null
+                            ? null
                             : RecurringPeriodSerializer.Deserialize(report.RecurringPeriod);
 
-                        var click2 = new ReportPersistence(
+                        reports.Add(new ReportPersistence(
                             description: report.Description, generator: generator, id: report.Id, name: report.Name, parentId: report.ParentId, period: period, publicationProvider: publicationProvider
-                        );
-
-                        reports.Add(click2);
+                        ));
                     }
                 }
 
